@@ -129,9 +129,9 @@ namespace ADCleanerLibrary
             if (File.Exists(LicensedScopeXMLPath))
             {
                 XElement licensedScope = XElement.Load(LicensedScopeXMLPath);
-                // The Guid element may hold several GUIDs separated by ';'. For example, "g1;g2"
+                // The Guid element may hold several GUIDs separated by ','. For example, "g1,g2"
                 // gives two entries.
-                licensedscope = licensedScope.Element("Guid").Value.Split(';').ToList<string>();
+                licensedscope = licensedScope.Element("Guid").Value.Split(',').ToList<string>();
                 // A missing ObjectType element or an unknown name throws here.
                 objectType = (ObjectType)Enum.Parse(typeof(ObjectType), licensedScope.Element("ObjectType").Value);
             }

@@ -9,8 +9,7 @@ namespace ADCleanerLibrary
 {
     /// <summary>
     /// One cleanup policy, read from and written to a DeletePolicyDetails element. Writing one out
-    /// and reading it back gives the same values, except that an empty mail list comes back as one
-    /// empty entry.
+    /// and reading it back gives the same values.
     /// </summary>
     public class DeletePolicyDetails
     {
@@ -54,10 +53,10 @@ namespace ADCleanerLibrary
             deletePolicyDetails.mailPlainText = xElement.Attribute("mailPlainText").Value;
             deletePolicyDetails.mailHtmlText = xElement.Attribute("mailHtmlText").Value;
 
-            // Splitting an empty attribute gives a list with one empty string, not an empty list.
-            // Each entry is kept as written, with no trimming, so "a@x, b@x" yields "a@x" and "
-            // b@x". An address that contains a comma would be split.
-            List<string> list = xElement.Attribute("SpecificMailIDList").Value.Split(',').ToList();
+            // Empty entries are dropped, so an empty attribute gives an empty list, not one empty
+            // address. Each entry is kept as written, with no trimming, so "a@x, b@x" yields "a@x"
+            // and " b@x". An address that contains a comma would be split.
+            List<string> list = xElement.Attribute("SpecificMailIDList").Value.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries).ToList();
             deletePolicyDetails.SpecificMailIDList = list;
 
             // The UserProfileCleanup child is required; if it is absent, the next line throws

@@ -145,7 +145,7 @@ namespace ADCleanerLibrary
                 // Only a "trial" result without an unlimited licence checks object counts. In
                 // every other case continueDeletion stays true and no count cap applies.
                 if (result.Equals(trial, StringComparison.InvariantCultureIgnoreCase) && !LicenseUtil.IsUnlimitedLicense)
-                    if (LicenseUtil.CheckNoofLicenseWithObjectsCount(guidOfScope, out noOfLicense, out noOfObject, ObjectType.user.ToString()))
+                    if (LicenseUtil.CheckNoofLicenseWithObjectsCount(guidOfScope, out noOfObject, out noOfLicense, ObjectType.user.ToString()))
                         continueDeletion = true;
                     else
                         continueDeletion = false;

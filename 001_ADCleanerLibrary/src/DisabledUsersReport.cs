@@ -94,7 +94,7 @@ namespace ADCleanerLibrary
             // The object count check runs only when the licence result is "LicenseUpgrade" and the
             // licence is not unlimited. Otherwise canExecuteNow stays true.
             if (errorMessage.Equals("LicenseUpgrade", StringComparison.InvariantCultureIgnoreCase) && !LicenseUtil.IsUnlimitedLicense)
-                if (LicenseUtil.CheckNoofLicenseWithObjectsCount(GuidOfScope, out maxObjectCount, out currentObjCount, type.ToString()))
+                if (LicenseUtil.CheckNoofLicenseWithObjectsCount(GuidOfScope, out currentObjCount, out maxObjectCount, type.ToString()))
                     canExecuteNow = true;
                 else
                     canExecuteNow = false;

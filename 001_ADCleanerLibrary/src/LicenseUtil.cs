@@ -282,9 +282,9 @@ namespace ADCleanerLibrary
             Tracer.LogEntrace(objectType);
             DirectorySearcher dSearcher;
             if (objectType.Equals("User", System.StringComparison.InvariantCultureIgnoreCase))
-                dSearcher = new DirectorySearcher(new DirectoryEntry("LDAP://" + guidOfScope + ""), "(&(objectClass=user)(objectCategory=person))", new string[] { "cn" });
+                dSearcher = new DirectorySearcher(new DirectoryEntry("LDAP://<GUID=" + guidOfScope + ">"), "(&(objectClass=user)(objectCategory=person))", new string[] { "cn" });
             else
-                dSearcher = new DirectorySearcher(new DirectoryEntry("LDAP://" + guidOfScope + ""), "(&(objectClass=computer)(objectCategory=computer))", new string[] { "cn" });
+                dSearcher = new DirectorySearcher(new DirectoryEntry("LDAP://<GUID=" + guidOfScope + ">"), "(&(objectClass=computer)(objectCategory=computer))", new string[] { "cn" });
             dSearcher.PageSize = 10000;
             dSearcher.PropertyNamesOnly = true;
             SearchResultCollection results = dSearcher.FindAll();
@@ -302,7 +302,7 @@ namespace ADCleanerLibrary
         {
             Tracer.LogEntrace();
             DirectoryEntry rootDSE = System.DirectoryServices.ActiveDirectory.Domain.GetCurrentDomain().GetDirectoryEntry();
-            DirectoryEntry groupEntry = new DirectoryEntry("LDAP://" + guidOfScope + "");
+            DirectoryEntry groupEntry = new DirectoryEntry("LDAP://<GUID=" + guidOfScope + ">");
             DirectorySearcher groupSearcher = new DirectorySearcher(rootDSE);
             string domainDN = groupEntry.Properties["distinguishedName"].Value.ToString();
             string groupID = ActiveDirectoryUtility.GetGroupID(groupEntry);

@@ -29,10 +29,11 @@ namespace ADCleanerLibrary
             List<DirectoryEntry> targetEntryList = GetDirectoryEntriesFromGuid(new List<string>() { targetGuid });
             List<DirectoryEntry> licensedEntryList = GetDirectoryEntriesFromGuid(licensedObjectGuidList);
             // For a domain target only the licensed entries and the licence type matter. The
-            // target entries are used by the other two branches.
+            // target entries are used by the other two branches; a container target is searched
+            // as an OU target is.
             if (targetType.Equals(ObjectType.Domain))
                 rootentries = GetRootEntriesForDomainTarget(licensedEntryList, licensedType);
-            else if (targetType.Equals(ObjectType.OrganizationalUnit))
+            else if (targetType.Equals(ObjectType.OrganizationalUnit) || targetType.Equals(ObjectType.Container))
                 rootentries = GetRootEntriesForOUTarget(targetEntryList, licensedEntryList, licensedType);
             else if (targetType.Equals(ObjectType.Group))
                 rootentries = GetRootEntriesForGroupTarget(targetEntryList, licensedEntryList, licensedType);

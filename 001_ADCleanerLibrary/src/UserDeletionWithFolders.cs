@@ -131,15 +131,15 @@ namespace ADCleanerLibrary
       {
         Tracer.LogEntrace();
 
-        // With no recorded errors the result reads "Deleted", even when no folder deletion was
+        // With no recorded errors the result reads "Success", even when no folder deletion was
         // requested. Several errors are joined with commas.
         if (FolderDeletionResult.Count.Equals(0))
-          deletedUserDetail.FolderDeletionResult = "Deleted";
+          deletedUserDetail.FolderDeletionResult = "Success";
         else
           deletedUserDetail.FolderDeletionResult = string.Join(",",FolderDeletionResult.ToArray());
 
         if (string.IsNullOrEmpty(userDeletionResult))
-          deletedUserDetail.UserDeletionResult = "Deleted";
+          deletedUserDetail.UserDeletionResult = "Success";
         else
           deletedUserDetail.UserDeletionResult = userDeletionResult;
 

@@ -6,7 +6,6 @@ using System.Security.Principal;
 using System.Text;
 using ElreVan.Utilities;
 using ElreVan.DirectoryServices;
-using ElreVan.GPO;
 
 namespace ADCleaner
 {

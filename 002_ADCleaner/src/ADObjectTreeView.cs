@@ -82,9 +82,9 @@ namespace ADCleaner
         public void InitializeTreeView(DirectoryEntry directoryEntry, object objectType)
         {
             Tracer.LogEntrace();
-            // The root uses displayName whatever its schema class. It keeps the entry in Tag for
-            // loading on expand. Each call adds another root.
-            var root = new TreeNode(directoryEntry.Properties[displayName].Value.ToString())
+            // The root uses displayName whatever its schema class, or its name when it has none.
+            // It keeps the entry in Tag for loading on expand. Each call adds another root.
+            var root = new TreeNode((directoryEntry.Properties[displayName].Value ?? directoryEntry.Name).ToString())
             {
                 Tag = directoryEntry
             };
@@ -140,9 +140,10 @@ namespace ADCleaner
             {
                 var newNode = new TreeNode();
                 // Entries of the chosen schema class (case ignored) show sAMAccountName. All
-                // others show displayName. Assumes each child has the chosen property set.
+                // others show displayName, or their name when they have none. Assumes each entry
+                // of the chosen class has sAMAccountName set.
                 if (item.SchemaClassName.Equals(ObjectType, StringComparison.InvariantCultureIgnoreCase)) newNode = new TreeNode(item.Properties[sAMAccountName].Value.ToString());
-                else newNode = new TreeNode(item.Properties[displayName].Value.ToString());
+                else newNode = new TreeNode((item.Properties[displayName].Value ?? item.Name).ToString());
 
                 // AfterExpand reads the entry back from Tag when this node opens.
                 newNode.Tag = item;

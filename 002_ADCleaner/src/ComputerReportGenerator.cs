@@ -467,7 +467,7 @@ namespace ADCleaner
         }
 
         /// <summary>
-        /// Computer accounts carry a trailing "$" in SAMAccountName. For "PC1" and "PC2" this
+        /// Computer accounts carry a trailing "$" in SAMAccountName. For "PC1" and "PC2$" this
         /// builds "(&amp;(objectClass=computer)(|(SAMAccountName=PC1$)(SAMAccountName=PC2$)))". An
         /// empty list leaves an OR with no terms.
         /// </summary>
@@ -478,9 +478,9 @@ namespace ADCleaner
 
             foreach (string computer in computers)
             {
-                // The name is escaped before "$" is appended, so user text cannot add filter
-                // terms.
-                filter = filter + "(SAMAccountName=" + EscapeLdapFilterValue(computer) + "$)";
+                // A "$" the name already ends with (as the tree gives it) is dropped, and the name
+                // is escaped before "$" is appended, so user text cannot add filter terms.
+                filter = filter + "(SAMAccountName=" + EscapeLdapFilterValue(computer.TrimEnd('$')) + "$)";
             }
             filter = filter + "))";
             if (licensedObjectType == ObjectType.OU)
@@ -528,8 +528,8 @@ namespace ADCleaner
         }
 
         /// <summary>
-        /// Both an OU and a domain head map to Container. Any other class, including "top", maps to
-        /// Root.
+        /// An OU, a container and a domain head map to Container, which is searched from the scope
+        /// itself. Any other class, including "top", maps to Root.
         /// </summary>
         ObjectType GetObjectTypeFromSchemaClassName(string schemaClassName)
         {
@@ -541,6 +541,7 @@ namespace ADCleaner
                     objectType = ObjectType.Root;
                     break;
                 case "organizationalUnit":
+                case "container":
                     objectType = ObjectType.Container;
                     break;
                 case "domainDNS":

@@ -1,5 +1,13 @@
 namespace ADCleaner
 {
+    /// <summary>
+    /// A licence whose domain or computer name is the name of Professional matches any domain or computer.
+    /// </summary>
+    public enum LicenseType
+    {
+        Professional
+    }
+
     public enum BrowseOption
     {
         Domain,

@@ -18,8 +18,8 @@ namespace ADCleaner
  #region Fields
 
  static readonly FilterWithAttributesToLoad instance = new FilterWithAttributesToLoad();
- private static string settingsXMLPath = null;
- private static XElement settingXElement = null;
+ private static string settingsXMLPath;
+ private static XElement settingXElement;
 
  #endregion
  private FilterWithAttributesToLoad()

@@ -4,10 +4,8 @@ using System.Windows.Forms;
 using System.DirectoryServices.AccountManagement;
 using System.DirectoryServices;
 using ElreVan;
-using ElreVan.Personalization;
 using ElreVan.Utilities;
 using ElreVan.Security;
-using ElreVan.Drawing;
 using ElreVan.DirectoryService;
 using System.Diagnostics;
 using System.Security.Principal;
@@ -597,9 +595,9 @@ namespace ADCleaner
         private DirectoryEntry GetScope(string adsPath)
         {
             Tracer.LogEntrace(adsPath);
-            string dn = ActiveDirectoryUtility.GetDNFromLDAPPath(adsPath);
+            string dn = ActiveDirectoryUtility.GetDNFromLDAPPath(adsPath, null, null);
             string domain = ActiveDirectoryUtility.GetDomainNameFromDN(dn);
-            DirectoryEntry domainEntry = new DirectoryEntry(ActiveDirectoryUtility.GetLDAPPathWithServer(adsPath, Settings.GetDefaultDomainController(domain)));
+            DirectoryEntry domainEntry = new DirectoryEntry(ActiveDirectoryUtility.GetLDAPPathWithServer(adsPath, Settings.GetDefaultDomainController(domain), null, null));
             Tracer.LogExit(domainEntry.Name);
             return domainEntry;
         }

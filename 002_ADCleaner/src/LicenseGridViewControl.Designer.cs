@@ -276,9 +276,9 @@ namespace ADCleaner
             this.cmbScopeType.Enabled = false;
             this.cmbScopeType.FormattingEnabled = true;
             this.cmbScopeType.Items.AddRange(new object[] {
-            "Organizational Unit",
-            "Local Machine",
-            "Domain Computers"});
+            "Domain",
+            "OU",
+            "Group"});
             this.cmbScopeType.Location = new System.Drawing.Point(3, 0);
             this.cmbScopeType.Name = "cmbScopeType";
             this.cmbScopeType.Size = new System.Drawing.Size(121, 21);

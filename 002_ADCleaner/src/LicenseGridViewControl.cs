@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows.Forms;
 using ADCleanerLibrary;
+using ADCleaner.Properties;
 using System.Runtime.InteropServices;
 using System.DirectoryServices;
 using System.IO;
@@ -245,9 +246,9 @@ namespace ADCleaner
             {
                 MachineDetailsDialog trial = new MachineDetailsDialog();
                 trial.ShowDialog();
+                SetLicensedScope();
                 btnBrowseScope.Enabled = false;
                 cmbScopeType.Enabled = false;
-                SetLicensedScope();
             }
             Tracer.LogExit();
         }

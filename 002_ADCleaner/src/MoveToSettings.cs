@@ -1,5 +1,5 @@
 using System;
-using ElreVan;
+using Utilities = ElreVan.Utilities;
 using System.IO;
 using System.Xml.Linq;
 using System.Reflection;

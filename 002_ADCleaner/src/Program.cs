@@ -1,4 +1,3 @@
-using ADCleaner.DialogBox;
 using System;
 using System.Windows.Forms;
 using ADCleanerLibrary;

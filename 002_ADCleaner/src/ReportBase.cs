@@ -43,6 +43,7 @@ namespace ADCleaner
 					reportDescriptions.Add(ReportType.InactiveUsers, "All Inactive Users");
 					reportDescriptions.Add(ReportType.UsersNeverLoggedOn, "All Users Never Logon");
 					reportDescriptions.Add(ReportType.SelectedUsers, "Selected Users");
+					reportDescriptions.Add(ReportType.ClearFilter, "All Users");
 					reportDescriptions.Add(ReportType.DisabledUsers, "All Enbale Account Expired Users");
 					reportDescriptions.Add(ReportType.AllComputers, "All Computer Account");
 					reportDescriptions.Add(ReportType.InactiveComputers, "All Never logged On/ inactive Computers");

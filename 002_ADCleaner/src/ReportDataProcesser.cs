@@ -59,10 +59,10 @@ namespace ADCleaner
             //Create Checkbox Column By Default
             DataGridViewCheckBoxColumn checkBoxColumn = new DataGridViewCheckBoxColumn();
             // The frozen columns must stay first. The checkbox is index 0, the hidden
-            // distinguished-name column is index 1, and user attributes start at index 2.
+            // column holding each row's wrapper is index 1, and user attributes start at index 2.
             checkBoxColumn.Frozen = true;
             checkBoxColumn.HeaderText = "";
-            checkBoxColumn.Name = "checkBoxColumn";
+            checkBoxColumn.Name = "SelectObject";
             checkBoxColumn.Width = 25;
             checkBoxColumn.Resizable = DataGridViewTriState.False;
             dgvColumns.Add(checkBoxColumn);
@@ -71,7 +71,7 @@ namespace ADCleaner
             DataGridViewCheckBoxColumn DNHiddenColumn = new DataGridViewCheckBoxColumn();
             DNHiddenColumn.Frozen = true;
             DNHiddenColumn.HeaderText = "distinguishedName";
-            DNHiddenColumn.Name = "DNHiddenColumn";
+            DNHiddenColumn.Name = "Wrapper";
             DNHiddenColumn.ReadOnly = true;
             DNHiddenColumn.Width = 0;
             // This column stays in the grid but is never shown.

@@ -16,8 +16,8 @@ namespace ADCleaner
     public sealed class Settings
     {
         private static readonly ADCleaner.Settings instance = new Settings();
-        private static XElement settingsXElement = null;
-        private static string settingsXMLPath = null;
+        private static XElement settingsXElement;
+        private static string settingsXMLPath;
 
         /// <summary>
         /// Reads the file only if it exists. Otherwise the tree stays null, and the setters create
@@ -353,7 +353,7 @@ namespace ADCleaner
                     {
                         if (String.Compare(ele.Attribute(Strings.DomainName).Value, domainName, true) == 0)
                         {
-                            domainController = ele.Attribute(Strings.Value).Value;
+                            domainController = ele.Attribute(Strings.LdapServerName).Value;
                             break;
                         }
                     }
@@ -488,6 +488,11 @@ namespace ADCleaner
 
             Tracer.LogExit();
         }
+
+        /// <summary>
+        /// The attribute that holds the time a user's password was last set.
+        /// </summary>
+        public const string AttributeFor_PasswordLastSet = "pwdLastSet";
 
         [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public static string GetProductVersion() => Assembly.GetExecutingAssembly().GetName().Version.ToString();

@@ -82,8 +82,8 @@ namespace ADCleaner
         }
 
         /// <summary>
-        /// Only container and builtinDomain map to Container. organizationalUnit and any other
-        /// class map to Domain.
+        /// organizationalUnit, container and builtinDomain map to Container, which is searched from
+        /// the scope itself. Any other class maps to Domain.
         /// </summary>
         private ObjectType GetObjectTypeFromSchemaClassName(string schemaClassName)
         {
@@ -92,7 +92,7 @@ namespace ADCleaner
             switch (schemaClassName)
             {
                 case "organizationalUnit":
-                    targetObjectType = ObjectType.Domain;
+                    targetObjectType = ObjectType.Container;
                     break;
                 case "container":
                     targetObjectType = ObjectType.Container;

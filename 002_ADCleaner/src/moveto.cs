@@ -5,6 +5,7 @@ using System.DirectoryServices;
 using ElreVan.DirectoryService;
 using System.IO;
 using ElreVan.Utilities;
+using ADCleaner.ShowObjectProperties;
 
 namespace ADCleaner
 {

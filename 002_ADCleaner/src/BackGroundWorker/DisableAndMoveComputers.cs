@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.DirectoryServices;
 using System.DirectoryServices.AccountManagement;
 using System.Runtime.CompilerServices;
-using ElreVan;
+using Utilities = ElreVan.Utilities;
 
 namespace ADCleaner.BackGroundWorker
 {

@@ -215,7 +215,7 @@ namespace ADCleaner.DeletePolicyFiles
             bool IsLicenseExceeded = true;
             if (errormsg.Equals(trial, StringComparison.InvariantCultureIgnoreCase) && !LicenseUtil.IsUnlimitedLicense)
             {
-                if (LicenseUtil.CheckNoofLicenseWithObjectsCount(deletepolicydetails.ScopeGuid, out availableLicenses, out noUsedLicenses, ObjectType.User.ToString()))
+                if (LicenseUtil.CheckNoofLicenseWithObjectsCount(deletepolicydetails.ScopeGuid, out noUsedLicenses, out availableLicenses, ObjectType.User.ToString()))
                 {
                     IsLicenseExceeded = true;
                 }

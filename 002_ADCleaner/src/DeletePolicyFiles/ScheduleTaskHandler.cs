@@ -87,6 +87,7 @@ namespace ADCleaner.DeletePolicyFiles
             Tracer.LogEntrace();
             if (task != null)
                 scheduledTask.DeleteTask(scheduleName);
+            Tracer.LogExit();
         }
 
         [MethodImplAttribute(MethodImplOptions.NoInlining)]

@@ -557,5 +557,460 @@ namespace ADCleaner.Properties {
                 return ((System.Drawing.Bitmap)(obj));
             }
         }
+        
+        internal static string AskConfigDefaultDomainControllerSettingsMessage {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("AskConfigDefaultDomainControllerSettingsMessage", resourceCulture);
+            }
+        }
+        
+        internal static string CreateNewMessage {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("CreateNewMessage", resourceCulture);
+            }
+        }
+        
+        internal static string Information {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("Information", resourceCulture);
+            }
+        }
+        
+        internal static string EmptyScopeMessage {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("EmptyScopeMessage", resourceCulture);
+            }
+        }
+        
+        internal static string ScanSelectedUsersMessage {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("ScanSelectedUsersMessage", resourceCulture);
+            }
+        }
+        
+        internal static string ScanSelectedComputersMessage {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("ScanSelectedComputersMessage", resourceCulture);
+            }
+        }
+        
+        internal static string UserScanner_Tab1_SubItem {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("UserScanner_Tab1_SubItem", resourceCulture);
+            }
+        }
+        
+        internal static string UserScanner_Tab2_SubItem {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("UserScanner_Tab2_SubItem", resourceCulture);
+            }
+        }
+        
+        internal static string ComputerScanner_Tab1_SubItem {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("ComputerScanner_Tab1_SubItem", resourceCulture);
+            }
+        }
+        
+        internal static string ComputerScanner_Tab2_SubItem {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("ComputerScanner_Tab2_SubItem", resourceCulture);
+            }
+        }
+        
+        internal static string URL_Feedback {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("URL_Feedback", resourceCulture);
+            }
+        }
+        
+        internal static string PurchaseUrl {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("PurchaseUrl", resourceCulture);
+            }
+        }
+        
+        internal static string ProductHomeUrl {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("ProductHomeUrl", resourceCulture);
+            }
+        }
+        
+        internal static string ManualNotFound {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("ManualNotFound", resourceCulture);
+            }
+        }
+        
+        internal static string ManualNotFoundTitle {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("ManualNotFoundTitle", resourceCulture);
+            }
+        }
+        
+        internal static string LicenseType {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("LicenseType", resourceCulture);
+            }
+        }
+        
+        internal static string DomainName {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("DomainName", resourceCulture);
+            }
+        }
+        
+        internal static string ComputerName {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("ComputerName", resourceCulture);
+            }
+        }
+        
+        internal static string NumberOfLicensesAvailable {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("NumberOfLicensesAvailable", resourceCulture);
+            }
+        }
+        
+        internal static string FromDate {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("FromDate", resourceCulture);
+            }
+        }
+        
+        internal static string ToDate {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("ToDate", resourceCulture);
+            }
+        }
+        
+        internal static string MSG_DELETE_CONFIRMATION {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("MSG_DELETE_CONFIRMATION", resourceCulture);
+            }
+        }
+        
+        internal static string MSG_DELETE_MEMBER {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("MSG_DELETE_MEMBER", resourceCulture);
+            }
+        }
+        
+        internal static string MSG_DELETE_CONFIRMATION1 {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("MSG_DELETE_CONFIRMATION1", resourceCulture);
+            }
+        }
+        
+        internal static string MSG_DELETE_LARGE_CONFIRMATION {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("MSG_DELETE_LARGE_CONFIRMATION", resourceCulture);
+            }
+        }
+        
+        internal static string MSG_DELETE_LARGE_MEMBER {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("MSG_DELETE_LARGE_MEMBER", resourceCulture);
+            }
+        }
+        
+        internal static string MSG_DELETE_OPTIONS {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("MSG_DELETE_OPTIONS", resourceCulture);
+            }
+        }
+        
+        internal static string changeTaskTime {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("changeTaskTime", resourceCulture);
+            }
+        }
+        
+        internal static string noTimeChanged {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("noTimeChanged", resourceCulture);
+            }
+        }
+        
+        internal static string SchedulerConfig {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("SchedulerConfig", resourceCulture);
+            }
+        }
+        
+        internal static string wrongUserPwd {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("wrongUserPwd", resourceCulture);
+            }
+        }
+        
+        internal static string TitleDeleteEdit {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("TitleDeleteEdit", resourceCulture);
+            }
+        }
+        
+        internal static string ScheduleTask {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("ScheduleTask", resourceCulture);
+            }
+        }
+        
+        internal static string ScheduleConfigure {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("ScheduleConfigure", resourceCulture);
+            }
+        }
+        
+        internal static string toggleToolTip {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("toggleToolTip", resourceCulture);
+            }
+        }
+        
+        internal static string deleteToolTip {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("deleteToolTip", resourceCulture);
+            }
+        }
+        
+        internal static string editToolTip {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("editToolTip", resourceCulture);
+            }
+        }
+        
+        internal static string summaryToolTips {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("summaryToolTips", resourceCulture);
+            }
+        }
+        
+        internal static string runNowToolTip {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("runNowToolTip", resourceCulture);
+            }
+        }
+        
+        internal static string summary {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("summary", resourceCulture);
+            }
+        }
+        
+        internal static string kRun {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("kRun", resourceCulture);
+            }
+        }
+        
+        internal static string kNCIDHeader {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("kNCIDHeader", resourceCulture);
+            }
+        }
+        
+        internal static string kNCDescriptionHeader {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("kNCDescriptionHeader", resourceCulture);
+            }
+        }
+        
+        internal static string kNCScopeHeader {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("kNCScopeHeader", resourceCulture);
+            }
+        }
+        
+        internal static string kNCDeleteDisableUsersHeader {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("kNCDeleteDisableUsersHeader", resourceCulture);
+            }
+        }
+        
+        internal static string kNCDeleteDisableUsersAfterDaysHeader {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("kNCDeleteDisableUsersAfterDaysHeader", resourceCulture);
+            }
+        }
+        
+        internal static string kNCSendNotificationsHeader {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("kNCSendNotificationsHeader", resourceCulture);
+            }
+        }
+        
+        internal static string kNCSendNotificationAfterDaysHeader {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("kNCSendNotificationAfterDaysHeader", resourceCulture);
+            }
+        }
+        
+        internal static string kNCSpecifiedMailIdsHeader {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("kNCSpecifiedMailIdsHeader", resourceCulture);
+            }
+        }
+        
+        internal static string kNCDeleteRoamingProfilesHeader {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("kNCDeleteRoamingProfilesHeader", resourceCulture);
+            }
+        }
+        
+        internal static string kNCDeleteRemoteHomeFoldersHeader {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("kNCDeleteRemoteHomeFoldersHeader", resourceCulture);
+            }
+        }
+        
+        internal static string kNCDeleteTerminalRoamingProfilesHeader {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("kNCDeleteTerminalRoamingProfilesHeader", resourceCulture);
+            }
+        }
+        
+        internal static string kNCDeleteTerminalHomeFoldersHeader {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("kNCDeleteTerminalHomeFoldersHeader", resourceCulture);
+            }
+        }
+        
+        internal static string kNCLastRunTimeHeader {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("kNCLastRunTimeHeader", resourceCulture);
+            }
+        }
+        
+        internal static string kNCNextRunTimeHeader {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("kNCNextRunTimeHeader", resourceCulture);
+            }
+        }
+        
+        internal static string yesValue {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("yesValue", resourceCulture);
+            }
+        }
+        
+        internal static string noValue {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("noValue", resourceCulture);
+            }
+        }
+        
+        internal static string deletePolicyDisabled {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("deletePolicyDisabled", resourceCulture);
+            }
+        }
+        
+        internal static string deletePolicyTitle {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("deletePolicyTitle", resourceCulture);
+            }
+        }
+        
+        internal static string deletePolicyConfirmationMessage {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("deletePolicyConfirmationMessage", resourceCulture);
+            }
+        }
+        
+        internal static string deletePolicyQuery {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("deletePolicyQuery", resourceCulture);
+            }
+        }
+        
+        internal static string deletePolicyConfimationTitle {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("deletePolicyConfimationTitle", resourceCulture);
+            }
+        }
+        
+        internal static string ConfigureMail {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("ConfigureMail", resourceCulture);
+            }
+        }
+        
+        internal static string mailConfig {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("mailConfig", resourceCulture);
+            }
+        }
+        
+        internal static string deletePolicyEmptyDescription {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            get {
+                return ResourceManager.GetString("deletePolicyEmptyDescription", resourceCulture);
+            }
+        }
     }
 }

@@ -14,7 +14,7 @@ namespace ElreVan.DirectoryServices
     /// collect a user's group memberships keyed by group GUID string with the distinguished name as
     /// the value.
     /// </summary>
-    public class DirectoryEntryUtility
+    public static class DirectoryEntryUtility
     {
         /// <summary>
         /// Cache of schema properties keyed by the lower-cased attribute name, so the schema is
@@ -42,7 +42,7 @@ namespace ElreVan.DirectoryServices
         /// Any argument that is not a DirectoryEntry is treated as a SearchResult; the same
         /// dispatch rule applies to every object overload below.
         /// </summary>
-        public static List<string> GetMultiString(object searchResult, string propertyName)
+        public static List<string> GetMultiString(this object searchResult, string propertyName)
         {
             if (searchResult is DirectoryEntry) return GetMultiString(searchResult as DirectoryEntry, propertyName);
 
@@ -148,7 +148,7 @@ namespace ElreVan.DirectoryServices
             return MulitiStringWithRangeExpansion(searchResult.GetDirectoryEntry(), propertyName);
         }
 
-        public static string GetString(object searchResult, string propertyName)
+        public static string GetString(this object searchResult, string propertyName)
         {
             if (searchResult is DirectoryEntry) return GetString(searchResult as DirectoryEntry, propertyName);
 
@@ -396,7 +396,7 @@ namespace ElreVan.DirectoryServices
             return new TimeSpan(Math.Abs(intervalSec));
         }
 
-        public static DateTime? GetDateTimeFromInterger8(object dir, string propertyName, bool useAcctExpLogic)
+        public static DateTime? GetDateTimeFromInterger8(this object dir, string propertyName, bool useAcctExpLogic)
         {
             if (dir is DirectoryEntry) return GetDateTimeFromInterger8(dir as DirectoryEntry, propertyName, useAcctExpLogic);
 
@@ -530,7 +530,7 @@ namespace ElreVan.DirectoryServices
             return DateTime.FromFileTimeUtc(filetime);
         }
 
-        public static Int32? GetInteger(object searchResult, string propertyName)
+        public static Int32? GetInteger(this object searchResult, string propertyName)
         {
             if (searchResult is DirectoryEntry) return GetInteger(searchResult as DirectoryEntry, propertyName);
 
@@ -563,7 +563,7 @@ namespace ElreVan.DirectoryServices
         /// Returns null when the object has no userAccountControl value. Otherwise it tests the
         /// single bit that matches the requested status.
         /// </summary>
-        public static Boolean? GetAccountControlStatus(object searchResult, AccountControlStatusType accountControlStatusType)
+        public static Boolean? GetAccountControlStatus(this object searchResult, AccountControlStatusType accountControlStatusType)
         {
             Boolean? retVal = null;
 
@@ -605,7 +605,7 @@ namespace ElreVan.DirectoryServices
         /// <summary>
         /// Null passes through unchanged; any other value is converted with ToLocalTime.
         /// </summary>
-        public static DateTime? GetLocalTime(DateTime? dateTime)
+        public static DateTime? GetLocalTime(this DateTime? dateTime)
         {
             DateTime? retVal = dateTime;
             if (retVal != null)

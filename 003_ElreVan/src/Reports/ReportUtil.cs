@@ -156,14 +156,14 @@ namespace ElreVan.Reports
             if (value.Length == 0)
             {
                 XElement row = new XElement("Row");
-                row.Add(new object[] { "Value", "" });
+                row.Add(new XElement("Value", ""));
                 data.Add(row);
             }
             //if record count is zero, then also add empty row
             else if (count == 0)
             {
                 XElement row = new XElement("Row");
-                row.Add(new object[] { "Value", "" });
+                row.Add(new XElement("Value", ""));
                 data.Add(row);
             }
             else
@@ -179,7 +179,7 @@ namespace ElreVan.Reports
                         var val = item.GetType().InvokeMember(value[k], System.Reflection.BindingFlags.GetProperty, null, item, null);
                         // A null property value produces an empty element rather than the text
                         // "null".
-                        row.Add(new XElement(value[k], val != null ? val.ToString() : null));
+                        row.Add(new XElement(XmlConvert.EncodeLocalName(value[k]), val != null ? val.ToString() : null));
                     }
                     data.Add(row);
                 }
@@ -218,14 +218,14 @@ namespace ElreVan.Reports
             if (value.Length == 0)
             {
                 XElement row = new XElement("Row");
-                row.Add(new object[] { "Value", "" });
+                row.Add(new XElement("Value", ""));
                 data.Add(row);
             }
             //if record count is zero, then also add empty row
             else if (count == 0)
             {
                 XElement row = new XElement("Row");
-                row.Add(new object[] { "Value", "" });
+                row.Add(new XElement("Value", ""));
                 data.Add(row);
             }
             else
@@ -243,7 +243,7 @@ namespace ElreVan.Reports
                         if (item.ContainsKey(value[k]))
                             val = item[value[k]];
 
-                        row.Add(new XElement(value[k], val != null ? val.ToString() : null));
+                        row.Add(new XElement(XmlConvert.EncodeLocalName(value[k]), val != null ? val.ToString() : null));
                     }
                     data.Add(row);
                 }

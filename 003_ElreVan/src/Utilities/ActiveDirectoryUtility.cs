@@ -148,12 +148,10 @@ namespace ElreVan.Utilities
             Tracer.LogEntrace(domainDN);
             if (!string.IsNullOrEmpty(domainDN))
             {
-                // Finds the domain part by the literal text "DC=DOM", so the DN must contain it or
-                // IndexOf returns -1 and Substring throws.
-                string s = domainDN.Substring(domainDN.IndexOf("DC=DOM"));
-                // Substring(3) drops the leading "DC=", and each remaining "DC=" becomes ".". Note
-                // that the commas between components are kept.
-                domainName = s.Substring(3).Replace("DC=", ".");
+                // The domain part starts at the first "DC=" component; each component's value
+                // becomes one label of the DNS name ("CN=x,DC=adc,DC=test" gives "adc.test").
+                string s = GetDomainDNFromThisDN(domainDN);
+                domainName = string.Join(".", s.Split(',').Select(component => component.Substring(3)));
             }
             Tracer.LogExit(domainName);
             return domainName;
@@ -201,7 +199,7 @@ namespace ElreVan.Utilities
             string domainDN = string.Empty;
             Tracer.LogEntrace(distinguishedName);
             if (!string.IsNullOrEmpty(distinguishedName))
-                domainDN = distinguishedName.Substring(distinguishedName.IndexOf("DC=DOM"));
+                domainDN = distinguishedName.Substring(distinguishedName.IndexOf("DC=", StringComparison.OrdinalIgnoreCase));
             else
                 throw new Exception("distinguishedName can Not be null or Empty");
             Tracer.LogExit(domainDN);

@@ -7,7 +7,6 @@ using System.DirectoryServices.AccountManagement;
 using System.Security;
 
 using ElreVan.ElreVanSystem;
-using ElreVan.ElreVanSystem.Collections;
 using ElreVan.DirectoryServices;
 
 namespace ElreVan.Utilities

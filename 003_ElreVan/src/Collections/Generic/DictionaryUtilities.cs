@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using ElreVan.ElreVanSystem.Collections;
 
 namespace ElreVan.Collections.Generic
 {

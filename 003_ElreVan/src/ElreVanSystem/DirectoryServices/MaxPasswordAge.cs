@@ -1,14 +1,10 @@
 using System;
 using System.DirectoryServices;
 
-using ElreVan.ElreVanSystem.Collections.Generic;
-using ElreVan.ElreVanSystem.Configuration;
 using ElreVan.DirectoryServices;
 using ElreVan.ElreVanSystem;
 
 using ElreVan.Utilities;
-using ElreVan.ElreVanSystem.Collections;
-using ElreVan.Security.Cryptography;
 
 
 namespace ElreVan.ElreVanSystem.DirectoryServices
