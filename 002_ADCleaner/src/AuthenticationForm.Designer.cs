@@ -42,11 +42,9 @@ namespace ADCleaner
             // 
             // lbCaption
             // 
-            this.lbCaption.AutoSize = true;
-            this.lbCaption.Location = new System.Drawing.Point(12, 12);
-            this.lbCaption.MaximumSize = new System.Drawing.Size(330, 0);
+            this.lbCaption.Location = new System.Drawing.Point(12, 9);
             this.lbCaption.Name = "lbCaption";
-            this.lbCaption.Size = new System.Drawing.Size(245, 13);
+            this.lbCaption.Size = new System.Drawing.Size(330, 28);
             this.lbCaption.TabIndex = 0;
             this.lbCaption.Text = "Enter the account that runs the scheduled task.";
             // 
@@ -141,7 +139,7 @@ namespace ADCleaner
             this.Name = "AuthenticationForm";
             this.ShowIcon = false;
             this.ShowInTaskbar = false;
-            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterParent;
+            this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "Run-as account";
             this.ResumeLayout(false);
             this.PerformLayout();

@@ -18,15 +18,12 @@ namespace System.DirectoryServices.AccountManagement
         {
             if (contextType != ContextType.Domain)
                 throw new NotSupportedException("Only domain contexts are available.");
-            ContextType = contextType;
             Name = string.IsNullOrEmpty(name) ? LdapSession.CurrentDomain : name;
             if (Name == null)
                 throw new PrincipalServerDownException("The server could not be contacted.");
         }
 
-        public ContextType ContextType { get; private set; }
-
-        public string Name { get; private set; }
+        internal string Name { get; private set; }
 
         internal LdapSession Session { get { return LdapSession.Get(Name, null, null); } }
 
@@ -48,13 +45,10 @@ namespace System.DirectoryServices.AccountManagement
     {
         internal PrincipalContext Context;
         internal string Dn;
-        internal string Sam;
         private int uac;
         private bool uacChanged;
 
         public string DistinguishedName { get { return Dn; } }
-
-        public string SamAccountName { get { return Sam; } }
 
         internal int UserAccountControl
         {
@@ -85,12 +79,11 @@ namespace System.DirectoryServices.AccountManagement
             }
             LdapSession s = context.Session;
             var found = s.Search(s.RootDse["defaultNamingContext"], LdapConnection.SCOPE_SUB, "(&" + classFilter + match + ")",
-                new[] { "distinguishedName", "sAMAccountName", "userAccountControl" }, false, 0, 1);
+                new[] { "userAccountControl" }, false, 0, 1);
             if (found.Count == 0) return null;
             var p = new T();
             p.Context = context;
             p.Dn = found[0].DN;
-            p.Sam = LdapSession.Value(found[0], "sAMAccountName");
             p.uac = int.Parse(LdapSession.Value(found[0], "userAccountControl") ?? "0");
             return p;
         }

@@ -24,11 +24,11 @@ namespace System.DirectoryServices.ActiveDirectory
             Password = password;
         }
 
-        public DirectoryContextType ContextType { get; private set; }
+        internal DirectoryContextType ContextType { get; private set; }
 
-        public string Name { get; private set; }
+        internal string Name { get; private set; }
 
-        public string UserName { get; private set; }
+        internal string UserName { get; private set; }
 
         internal string Password { get; private set; }
 
@@ -99,17 +99,13 @@ namespace System.DirectoryServices.ActiveDirectory
             return new DirectoryEntry(AdsPath.Make(context.Host, dn), context.UserName, context.Password);
         }
 
-        internal LdapSession Session { get { return LdapSession.Get(context.Host, context.UserName, context.Password); } }
-
-        internal DirectoryContext Context { get { return context; } }
-
         public override string ToString() { return Name; }
 
         public void Dispose() { }
     }
 
     /// <summary>The forest of the logged-on user's domain.</summary>
-    public class Forest : IDisposable
+    public class Forest
     {
         private readonly DirectoryContext context;
 
@@ -135,19 +131,15 @@ namespace System.DirectoryServices.ActiveDirectory
                 return new DomainCollection(list);
             }
         }
-
-        public void Dispose() { }
     }
 
     public class DomainCollection : ReadOnlyCollectionBase
     {
         internal DomainCollection(List<Domain> domains) { InnerList.AddRange(domains); }
-
-        public Domain this[int index] { get { return (Domain)InnerList[index]; } }
     }
 
     /// <summary>A domain controller of a domain.</summary>
-    public class DomainController : IDisposable
+    public class DomainController
     {
         private readonly DirectoryContext context;
 
@@ -189,16 +181,11 @@ namespace System.DirectoryServices.ActiveDirectory
             return new DirectoryEntry(AdsPath.Make(Name, dn), context.UserName, context.Password);
         }
 
-        public override string ToString() { return Name; }
-
-        public void Dispose() { }
     }
 
     public class DomainControllerCollection : ReadOnlyCollectionBase
     {
         internal DomainControllerCollection(List<DomainController> dcs) { InnerList.AddRange(dcs); }
-
-        public DomainController this[int index] { get { return (DomainController)InnerList[index]; } }
     }
 
     public enum ActiveDirectorySyntax
@@ -210,7 +197,7 @@ namespace System.DirectoryServices.ActiveDirectory
     }
 
     /// <summary>The schema of the current forest.</summary>
-    public class ActiveDirectorySchema : IDisposable
+    public class ActiveDirectorySchema
     {
         private readonly LdapSession session;
 
@@ -229,18 +216,14 @@ namespace System.DirectoryServices.ActiveDirectory
                 throw new ActiveDirectoryObjectNotFoundException("The object was not found.", typeof(ActiveDirectorySchemaProperty), ldapDisplayName);
             return new ActiveDirectorySchemaProperty(a);
         }
-
-        public void Dispose() { }
     }
 
     /// <summary>An attribute of the schema: its syntax (from attributeSyntax and oMSyntax) and whether it is single-valued.</summary>
-    public class ActiveDirectorySchemaProperty : IDisposable
+    public class ActiveDirectorySchemaProperty
     {
         private readonly LdapSession.SchemaAttribute attribute;
 
         internal ActiveDirectorySchemaProperty(LdapSession.SchemaAttribute attribute) { this.attribute = attribute; }
-
-        public string Name { get { return attribute.Name; } }
 
         public bool IsSingleValued { get { return attribute.SingleValued; } }
 
@@ -273,9 +256,7 @@ namespace System.DirectoryServices.ActiveDirectory
             }
         }
 
-        public override string ToString() { return Name; }
-
-        public void Dispose() { }
+        public override string ToString() { return attribute.Name; }
     }
 
     [Serializable]
@@ -287,10 +268,6 @@ namespace System.DirectoryServices.ActiveDirectory
             Name = name;
         }
 
-        public ActiveDirectoryObjectNotFoundException(string message) : base(message) { }
-
-        public ActiveDirectoryObjectNotFoundException() { }
-
         public Type Type { get; private set; }
 
         public string Name { get; private set; }
@@ -300,7 +277,5 @@ namespace System.DirectoryServices.ActiveDirectory
     public class ActiveDirectoryOperationException : Exception
     {
         public ActiveDirectoryOperationException(string message) : base(message) { }
-
-        public ActiveDirectoryOperationException() { }
     }
 }

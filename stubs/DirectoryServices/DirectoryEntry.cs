@@ -3,19 +3,10 @@
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
-using System.Runtime.InteropServices;
 using Novell.Directory.Ldap;
 
 namespace System.DirectoryServices
 {
-    /// <summary>How ADSI authenticates; kept only as the value the caller gives.</summary>
-    [Flags]
-    public enum AuthenticationTypes
-    {
-        None = 0, Secure = 1, Encryption = 2, SecureSocketsLayer = 2, ReadonlyServer = 4, Anonymous = 16,
-        FastBind = 32, Signing = 64, Sealing = 128, Delegation = 256, ServerBind = 512
-    }
-
     /// <summary>
     /// An object of the directory addressed by an ADsPath. Binds lazily: the first read of its
     /// properties (or NativeObject) contacts the server, as ADSI does.
@@ -39,20 +30,14 @@ namespace System.DirectoryServices
             this.path = path;
             this.username = username;
             this.password = password;
-            UsePropertyCache = true;
         }
 
         /// <summary>The ADsPath as given (after MoveTo, the new place).</summary>
         public string Path { get { return path; } }
 
-        public string Username { get { return username; } }
+        internal string Username { get { return username; } }
 
-        public string Password { get { return password; } }
-
-        public AuthenticationTypes AuthenticationType { get; set; }
-
-        /// <summary>Kept for callers that set it; values are always cached until CommitChanges.</summary>
-        public bool UsePropertyCache { get; set; }
+        internal string Password { get { return password; } }
 
         /// <summary>The parsed path; a malformed path fails here, at first use, as ADSI fails at bind time.</summary>
         private AdsPath Parsed
@@ -127,16 +112,10 @@ namespace System.DirectoryServices
             Load(propertyNames);
         }
 
-        /// <summary>Reloads every attribute from the server.</summary>
-        public void RefreshCache()
-        {
-            Load(null);
-        }
-
         private void Load(string[] names)
         {
             LdapEntry e = Session.Read(DistinguishedName, names);
-            if (properties == null) properties = new PropertyCollection(this);
+            if (properties == null) properties = new PropertyCollection();
             var seen = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             foreach (LdapAttribute a in e.getAttributeSet())
             {
@@ -231,8 +210,6 @@ namespace System.DirectoryServices
                 return new ActiveDs.UserObject(this);
             }
         }
-
-        protected override void Dispose(bool disposing) { base.Dispose(disposing); }
     }
 
     /// <summary>The children one level below an entry.</summary>
@@ -252,12 +229,11 @@ namespace System.DirectoryServices
     }
 
     /// <summary>An entry's property cache: one PropertyValueCollection per attribute name, names case-insensitive.</summary>
-    public class PropertyCollection : IEnumerable
+    public class PropertyCollection
     {
-        private readonly DirectoryEntry entry;
         private readonly Dictionary<string, PropertyValueCollection> values = new Dictionary<string, PropertyValueCollection>(StringComparer.OrdinalIgnoreCase);
 
-        internal PropertyCollection(DirectoryEntry entry) { this.entry = entry; }
+        internal PropertyCollection() { }
 
         /// <summary>The values of an attribute; an empty collection when the object has none.</summary>
         public PropertyValueCollection this[string propertyName]
@@ -275,20 +251,6 @@ namespace System.DirectoryServices
         {
             PropertyValueCollection v;
             return values.TryGetValue(propertyName, out v) && v.Count > 0;
-        }
-
-        public int Count { get { int n = 0; foreach (var v in values.Values) if (v.Count > 0) n++; return n; } }
-
-        public ICollection PropertyNames
-        {
-            get { var l = new List<string>(); foreach (var v in values.Values) if (v.Count > 0) l.Add(v.PropertyName); return l; }
-        }
-
-        public IEnumerator GetEnumerator()
-        {
-            var l = new List<PropertyValueCollection>();
-            foreach (var v in values.Values) if (v.Count > 0) l.Add(v);
-            return l.GetEnumerator();
         }
 
         internal void Set(string name, object[] vals)
@@ -319,7 +281,7 @@ namespace System.DirectoryServices
 
         internal bool Modified;
 
-        public string PropertyName { get; private set; }
+        internal string PropertyName { get; private set; }
 
         public int Count { get { return list.Count; } }
 
@@ -341,19 +303,7 @@ namespace System.DirectoryServices
             }
         }
 
-        public object this[int index]
-        {
-            get { return list[index]; }
-            set { list[index] = value; Modified = true; }
-        }
-
-        public int Add(object value) { list.Add(value); Modified = true; return list.Count - 1; }
-
-        public void Remove(object value) { list.Remove(value); Modified = true; }
-
-        public void Clear() { list.Clear(); Modified = true; }
-
-        public bool Contains(object value) { return list.Contains(value); }
+        public object this[int index] { get { return list[index]; } }
 
         public IEnumerator GetEnumerator() { return list.GetEnumerator(); }
 

@@ -10,9 +10,6 @@ namespace System.DirectoryServices
 {
     public enum SearchScope { Base = 0, OneLevel = 1, Subtree = 2 }
 
-    /// <summary>Referrals are never chased here; the value is only kept.</summary>
-    public enum ReferralChasingOption { None = 0, Subordinate = 32, External = 64, All = 96 }
-
     /// <summary>An LDAP search below a root entry (default: the current domain's root, serverless).</summary>
     public class DirectorySearcher : Component
     {
@@ -21,8 +18,6 @@ namespace System.DirectoryServices
         public DirectorySearcher() : this(null, null, null, SearchScope.Subtree) { }
 
         public DirectorySearcher(DirectoryEntry searchRoot) : this(searchRoot, null, null, SearchScope.Subtree) { }
-
-        public DirectorySearcher(string filter) : this(null, filter, null, SearchScope.Subtree) { }
 
         public DirectorySearcher(DirectoryEntry searchRoot, string filter) : this(searchRoot, filter, null, SearchScope.Subtree) { }
 
@@ -47,16 +42,11 @@ namespace System.DirectoryServices
         /// <summary>Results per page; the search always pages (the server's own maximum applies).</summary>
         public int PageSize { get; set; }
 
-        /// <summary>At most this many results (0: all).</summary>
-        public int SizeLimit { get; set; }
-
         public bool PropertyNamesOnly { get; set; }
-
-        public ReferralChasingOption ReferralChasing { get; set; }
 
         public SearchResultCollection FindAll()
         {
-            return new SearchResultCollection(Run(SizeLimit));
+            return new SearchResultCollection(Run(0));
         }
 
         /// <summary>The first result, or null.</summary>
@@ -113,7 +103,7 @@ namespace System.DirectoryServices
     }
 
     /// <summary>The results of FindAll.</summary>
-    public class SearchResultCollection : ICollection, IDisposable
+    public class SearchResultCollection : IEnumerable, IDisposable
     {
         private readonly List<SearchResult> results;
 
@@ -121,17 +111,7 @@ namespace System.DirectoryServices
 
         public int Count { get { return results.Count; } }
 
-        public SearchResult this[int index] { get { return results[index]; } }
-
         public IEnumerator GetEnumerator() { return results.GetEnumerator(); }
-
-        public void CopyTo(SearchResult[] array, int index) { results.CopyTo(array, index); }
-
-        void ICollection.CopyTo(Array array, int index) { ((ICollection)results).CopyTo(array, index); }
-
-        bool ICollection.IsSynchronized { get { return false; } }
-
-        object ICollection.SyncRoot { get { return this; } }
 
         public void Dispose() { }
     }
@@ -153,8 +133,6 @@ namespace System.DirectoryServices
 
         public ICollection PropertyNames { get { return Dictionary.Keys; } }
 
-        public ICollection Values { get { return Dictionary.Values; } }
-
         public bool Contains(string propertyName) { return Dictionary.Contains(propertyName.ToLowerInvariant()); }
 
         internal void Add(string name, object[] values)
@@ -169,11 +147,5 @@ namespace System.DirectoryServices
         internal ResultPropertyValueCollection(object[] values) { InnerList.AddRange(values); }
 
         public object this[int index] { get { return InnerList[index]; } }
-
-        public bool Contains(object value) { return InnerList.Contains(value); }
-
-        public int IndexOf(object value) { return InnerList.IndexOf(value); }
-
-        public void CopyTo(object[] values, int index) { InnerList.CopyTo(values, index); }
     }
 }

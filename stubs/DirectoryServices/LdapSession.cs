@@ -21,7 +21,7 @@ namespace System.DirectoryServices
         internal const string SdFlagsOid = "1.2.840.113556.1.4.801";
         internal const string TreeDeleteOid = "1.2.840.113556.1.4.805";
 
-        private static readonly Dictionary<string, LdapSession> sessions = new Dictionary<string, LdapSession>(StringComparer.OrdinalIgnoreCase);
+        private static readonly Dictionary<string, LdapSession> sessions = new Dictionary<string, LdapSession>(StringComparer.Ordinal);
         private static readonly Dictionary<string, Dictionary<string, SchemaAttribute>> schemas = new Dictionary<string, Dictionary<string, SchemaAttribute>>(StringComparer.OrdinalIgnoreCase);
 
         private LdapConnection connection;
@@ -66,7 +66,7 @@ namespace System.DirectoryServices
             }
             else
                 dn = BindName(user);
-            string key = host + "|" + dn + "|" + password;
+            string key = host.ToLowerInvariant() + "|" + dn.ToLowerInvariant() + "|" + password;
             lock (sessions)
             {
                 LdapSession s;
@@ -128,8 +128,17 @@ namespace System.DirectoryServices
                         if (connection == null || !connection.Connected)
                         {
                             var c = new LdapConnection();
-                            c.Connect(Host, 389);
-                            c.Bind(3, bindDn, password);
+                            try
+                            {
+                                c.Connect(Host, 389);
+                                c.Bind(3, bindDn, password);
+                            }
+                            catch (Exception ex)
+                            {
+                                try { c.Disconnect(); } catch { }
+                                if (ex is LdapException) throw;
+                                throw new LdapException(ex.Message, LdapException.CONNECT_ERROR, null);
+                            }
                             connection = c;
                         }
                         return op(connection);
@@ -165,7 +174,8 @@ namespace System.DirectoryServices
                 case LdapException.CONSTRAINT_VIOLATION: hr = unchecked((int)0x8007202F); text = "A constraint violation occurred."; break;
                 default: hr = unchecked((int)0x80072020); text = "An operations error occurred."; break;
             }
-            return new DirectoryServicesCOMException(text + " (" + ex.LdapErrorMessage + ")", hr, ex.ResultCode);
+            if (!string.IsNullOrEmpty(ex.LdapErrorMessage)) text += " (" + ex.LdapErrorMessage + ")";
+            return new DirectoryServicesCOMException(text, hr, ex.ResultCode);
         }
 
         /// <summary>The server's RootDSE attributes (first value of each), read once.</summary>
@@ -313,10 +323,10 @@ namespace System.DirectoryServices
             for (int i = 0; i < raw.Length; i++)
             {
                 byte[] bytes = B(raw[i]);
-                string text = s == null ? null : Encoding.UTF8.GetString(bytes);
+                string text = Encoding.UTF8.GetString(bytes);
                 object v;
                 if (s == null)
-                    v = Encoding.UTF8.GetString(bytes);
+                    v = text;
                 else if (s.AttributeSyntax == "2.5.5.16")
                     v = long.Parse(text, CultureInfo.InvariantCulture);
                 else if (s.AttributeSyntax == "2.5.5.9")

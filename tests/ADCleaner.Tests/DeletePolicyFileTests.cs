@@ -23,7 +23,7 @@ namespace ADCleaner.Tests
             };
             var second = new DeletePolicyDetails
             {
-                ID = "2", Description = "Sales", Enabled = false, Scope = "Sales", ScopeGuid = "guid-2",
+                ID = "2", Description = "Sales", Enabled = false, Scope = "Sales", ScopeGuid = "guid-2", mailSubject = "", mailPlainText = "", mailHtmlText = "",
                 SpecificMailIDList = new List<string>()
             };
             AllDeletePolicy.SaveNewNotification(new List<DeletePolicyDetails> { first, second });

@@ -46,11 +46,13 @@ namespace ElreVan.DirectoryService
                 DirectoryEntry domain = Domain.GetCurrentDomain().GetDirectoryEntry();
                 TreeNode root = NewNode(domain);
                 tree.Nodes.Add(root);
+                DirectoryEntry chosen = null;
                 tree.BeforeExpand += (sender, e) => AddChildNodes(e.Node);
+                tree.AfterSelect += (sender, e) => chosen = (DirectoryEntry)e.Node.Tag;
                 root.Expand();
 
-                if (form.ShowDialog() == DialogResult.OK && tree.SelectedNode != null)
-                    path = ((DirectoryEntry)tree.SelectedNode.Tag).Path;
+                if (form.ShowDialog() == DialogResult.OK && chosen != null)
+                    path = chosen.Path;
             }
             Tracer.LogExit(path);
             return path;
