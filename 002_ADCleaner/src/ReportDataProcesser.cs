@@ -73,7 +73,8 @@ namespace ADCleaner
             DNHiddenColumn.HeaderText = "distinguishedName";
             DNHiddenColumn.Name = "Wrapper";
             DNHiddenColumn.ReadOnly = true;
-            DNHiddenColumn.Width = 0;
+            // .NET clamps a width under MinimumWidth to it; Mono throws, so the minimum is set as is.
+            DNHiddenColumn.Width = DNHiddenColumn.MinimumWidth;
             // This column stays in the grid but is never shown.
             DNHiddenColumn.Visible = false;
             dgvColumns.Add(DNHiddenColumn);

@@ -175,29 +175,37 @@ namespace ADCleaner
         }
 
         /// <summary>
-        /// Shows the users read in the grid, or the error that stopped the read.
+        /// Shows the users read in the grid, or the error that stopped the read or the display.
         /// </summary>
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             Tracer.LogEntrace();
             SetBusy(false);
-            if (e.Error != null)
+            Exception error = e.Error;
+            if (error == null)
             {
-                Tracer.LogException(e.Error);
-                MessageBox.Show(e.Error.Message, "Report", MessageBoxButtons.OK, MessageBoxIcon.Error);
-            }
-            else
-            {
-                // Columns are rebuilt for each report, and the type must be set before the data.
-                adUserList1.CurrentReportControl = this;
-                adUserList1.MyUserReportType = reportType;
-                adUserList1.StatusLabel.Text = "Results: 0";
-                adUserList1.ReportData = new ReportDetailedData
+                try
                 {
-                    data = new ReportWrapperList((List<UserWrapper>)e.Result),
-                    reportDescription = ReportBase.GetCommonReportDescription(scope)
-                };
-                ReportBase.ShowExceptionMessage(exceptionIgnored);
+                    // Columns are rebuilt for each report, and the type must be set before the data.
+                    adUserList1.CurrentReportControl = this;
+                    adUserList1.MyUserReportType = reportType;
+                    adUserList1.StatusLabel.Text = "Results: 0";
+                    adUserList1.ReportData = new ReportDetailedData
+                    {
+                        data = new ReportWrapperList((List<UserWrapper>)e.Result),
+                        reportDescription = ReportBase.GetCommonReportDescription(scope)
+                    };
+                    ReportBase.ShowExceptionMessage(exceptionIgnored);
+                }
+                catch (Exception ex)
+                {
+                    error = ex;
+                }
+            }
+            if (error != null)
+            {
+                Tracer.LogException(error);
+                MessageBox.Show(error.Message, "Report", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             foreach (ToolStripItem item in toolStrip1.Items)
                 if (item.Tag is ReportType)

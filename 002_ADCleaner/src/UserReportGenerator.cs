@@ -252,13 +252,13 @@ namespace ADCleaner
                     filter = "(& (objectCategory=person) (objectClass=user))";//Active and disabled users
                     break;
                 case ReportType.DisabledUsers:
-                    filter = "(& (objectCategory=person) (objectClass=user)(!userAccountControl:1.2.840.113556.1.4.803:=2))";//Disabled Users
+                    filter = "(& (objectCategory=person) (objectClass=user)(userAccountControl:1.2.840.113556.1.4.803:=2))";//Disabled Users
                     break;
                 case ReportType.AccountExpiredUsers:
                     // accountExpires values of 0 and 9223372036854775807 both mean the account
                     // never expires, so only real dates from 1 up to now (UTC FILETIME) match.
                     // Invariant culture keeps the number format independent of the user's locale.
-                    filter = string.Format("(& (objectCategory=person) (objectClass=user)(!(accountExpires=0))(!(accountExpires=9223372036854775807))(accountExpires<={0})(accountExpires>=1) (!userAccountControl:1.2.840.113556.1.4.803:=2))", DateTime.Now.ToFileTimeUtc().ToString(CultureInfo.InvariantCulture));
+                    filter = string.Format("(& (objectCategory=person) (objectClass=user)(!(accountExpires=0))(!(accountExpires=9223372036854775807))(accountExpires<={0})(accountExpires>=1) (!(userAccountControl:1.2.840.113556.1.4.803:=2)))", DateTime.Now.ToFileTimeUtc().ToString(CultureInfo.InvariantCulture));
                     //Account Expired Users
                     break;
                 case ReportType.UsersNeverLoggedOn:

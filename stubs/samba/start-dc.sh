@@ -28,15 +28,17 @@ done
 # 1. Provision once (a marker tells a finished provision from an interrupted one).
 if [ ! -f "$STATE/provisioned" ]; then
   echo "start-dc.sh: provisioning ADC.TEST in $DC"
-  rm -rf "$DC"; mkdir -p "$DC"
-  samba-tool domain provision --targetdir="$DC" --realm=ADC.TEST --domain=ADC --server-role=dc \
-    --dns-backend=SAMBA_INTERNAL --host-name=dc1 --adminpass="$PASS" \
-    --option="interfaces = lo" --option="bind interfaces only = yes" >"$STATE/provision.log" 2>&1 \
-    || { tail -20 "$STATE/provision.log"; exit 1; }
+  for try in 1 2 3; do   # under load, provision now and then fails at its sysvol step: retry
+    rm -rf "$DC"; mkdir -p "$DC"
+    samba-tool domain provision --targetdir="$DC" --realm=ADC.TEST --domain=ADC --server-role=dc \
+      --dns-backend=SAMBA_INTERNAL --host-name=dc1 --adminpass="$PASS" \
+      --option="interfaces = lo" --option="bind interfaces only = yes" >"$STATE/provision.log" 2>&1 && break
+    tail -5 "$STATE/provision.log"; [ "$try" = 3 ] && exit 1; echo "start-dc.sh: provision failed, again"
+  done
   mkdir -p "$DC/run"
   # LDAP and Kerberos only: no file service, NetBIOS or DNS (names come from /etc/hosts),
   # so the machine's own smbd/nmbd or resolver cannot clash with it.
-  sed -i "/^\[global\]/a\\
+  sed -i -e '/^\s*log file = /d' -e "/^\[global\]/a\\
 \tldap server require strong auth = no\\
 \tserver services = -s3fs -nbt -wrepl -dns -dnsupdate\\
 \tpid directory = $DC/run\\
@@ -49,7 +51,7 @@ fi
 # 2. Start (unless running), names in /etc/hosts, wait for LDAP.
 if ! { [ -f "$DC/run/samba.pid" ] && kill -0 "$(tr -dc 0-9 <"$DC/run/samba.pid")" 2>/dev/null; }; then
   echo "start-dc.sh: starting samba"
-  samba -s "$CONF"
+  samba -s "$CONF" </dev/null >>"$DC/samba.log" 2>&1 3>&-   # keep it off the caller's pipes
 fi
 grep -q 'dc1\.adc\.test' /etc/hosts || echo '127.0.0.1 dc1.adc.test dc1 adc.test' >>/etc/hosts
 for i in $(seq 120); do

@@ -47,8 +47,6 @@ namespace ADCleaner.DeletePolicyFiles
             // 
             // tbSubject
             // 
-            this.tbSubject.Anchor = ((System.Windows.Forms.AnchorStyles)(((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
             this.tbSubject.Location = new System.Drawing.Point(55, 3);
             this.tbSubject.Name = "tbSubject";
             this.tbSubject.Size = new System.Drawing.Size(403, 20);
@@ -79,9 +77,6 @@ namespace ADCleaner.DeletePolicyFiles
             // 
             // tbPlainText
             // 
-            this.tbPlainText.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
             this.tbPlainText.Location = new System.Drawing.Point(3, 52);
             this.tbPlainText.Multiline = true;
             this.tbPlainText.Name = "tbPlainText";
@@ -92,9 +87,6 @@ namespace ADCleaner.DeletePolicyFiles
             // 
             // tbHtmlText
             // 
-            this.tbHtmlText.Anchor = ((System.Windows.Forms.AnchorStyles)((((System.Windows.Forms.AnchorStyles.Top | System.Windows.Forms.AnchorStyles.Bottom) 
-            | System.Windows.Forms.AnchorStyles.Left) 
-            | System.Windows.Forms.AnchorStyles.Right)));
             this.tbHtmlText.Location = new System.Drawing.Point(3, 52);
             this.tbHtmlText.Multiline = true;
             this.tbHtmlText.Name = "tbHtmlText";
