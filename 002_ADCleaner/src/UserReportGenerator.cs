@@ -262,10 +262,10 @@ namespace ADCleaner
                     //Account Expired Users
                     break;
                 case ReportType.UsersNeverLoggedOn:
-                    // Requires lastlogontimestamp=0, an account that never expires, and
+                    // Requires lastlogontimestamp unset (or 0), an account that never expires, and
                     // userAccountControl exactly 512 (a normal, enabled account with no other
                     // flags).
-                    filter = "(& (objectCategory=person) (objectClass=user)(lastlogontimestamp=0)( | (accountExpires=0) (accountExpires=9223372036854775807) (!(accountExpires=*)) ) (useraccountcontrol=512))";
+                    filter = "(& (objectCategory=person) (objectClass=user)(|(lastlogontimestamp=0)(!(lastlogontimestamp=*)))( | (accountExpires=0) (accountExpires=9223372036854775807) (!(accountExpires=*)) ) (useraccountcontrol=512))";
                     //Users Never Logged On
                     break;
                 default:
@@ -452,12 +452,12 @@ namespace ADCleaner
 
             List<UserWrapper> retVal = new List<UserWrapper>();
 
-            // Window example: a sync interval of 14 and inactiveDays of 90 match
-            // lastlogontimestamp between 104 and 90 days ago. The search runs once against scope
-            // itself, with no per-DC merge.
+            // The replicated timestamp can lag the last logon by up to the sync interval, so with
+            // an interval of 14 and inactiveDays of 90 only lastlogontimestamp values at least 104
+            // days old match. The search runs once against scope itself, with no per-DC merge.
             DateTime rangeBegDate = DateTime.Now.AddDays(-(this.Getmsds_LastlogonSyncInterval() + inactiveDays));
             DateTime rangeEndDate = DateTime.Now.AddDays(-inactiveDays);
-            string filter = string.Format("(& (objectCategory=person) (objectClass=user) (lastlogontimestamp>={0})(lastlogontimestamp<={1}))", rangeBegDate.ToFileTimeUtc().ToString(CultureInfo.InvariantCulture), rangeEndDate.ToFileTimeUtc().ToString(CultureInfo.InvariantCulture));
+            string filter = string.Format("(& (objectCategory=person) (objectClass=user) (lastlogontimestamp<={0})(lastlogontimestamp<={1}))", rangeBegDate.ToFileTimeUtc().ToString(CultureInfo.InvariantCulture), rangeEndDate.ToFileTimeUtc().ToString(CultureInfo.InvariantCulture));
 
             retVal = ReportBase.GetADObjects<UserWrapper>(this.scope, filter, attributesToLoad);
 

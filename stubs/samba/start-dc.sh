@@ -21,14 +21,16 @@ export LDAPTLS_REQCERT=never
 LDAP=(-x -H ldap://127.0.0.1 -D Administrator@adc.test -w "$PASS")
 LDAPS=(-x -H ldaps://127.0.0.1 -D Administrator@adc.test -w "$PASS")
 
-for c in samba samba-tool ldapsearch ldapmodify; do
+for c in samba samba-tool ldapsearch ldapmodify flock iconv; do
   command -v "$c" >/dev/null || { echo "start-dc.sh: $c missing (apt-get install samba ldap-utils)"; exit 1; }
 done
+
+mkdir -p "$STATE"; exec 9>"$STATE/lock"; flock 9   # one run at a time (tests may start it together)
 
 # 1. Provision once (a marker tells a finished provision from an interrupted one).
 if [ ! -f "$STATE/provisioned" ]; then
   echo "start-dc.sh: provisioning ADC.TEST in $DC"
-  for try in 1 2 3; do   # under load, provision now and then fails at its sysvol step: retry
+  for try in 1 2 3; do   # provision failed twice here at its sysvol ACL step (perhaps a concurrent run): retry
     rm -rf "$DC"; mkdir -p "$DC"
     samba-tool domain provision --targetdir="$DC" --realm=ADC.TEST --domain=ADC --server-role=dc \
       --dns-backend=SAMBA_INTERNAL --host-name=dc1 --adminpass="$PASS" \
@@ -51,7 +53,7 @@ fi
 # 2. Start (unless running), names in /etc/hosts, wait for LDAP.
 if ! { [ -f "$DC/run/samba.pid" ] && kill -0 "$(tr -dc 0-9 <"$DC/run/samba.pid")" 2>/dev/null; }; then
   echo "start-dc.sh: starting samba"
-  samba -s "$CONF" </dev/null >>"$DC/samba.log" 2>&1 3>&-   # keep it off the caller's pipes
+  samba -s "$CONF" </dev/null >>"$DC/samba.log" 2>&1 3>&- 9>&-   # off the caller's pipes and the lock
 fi
 grep -q 'dc1\.adc\.test' /etc/hosts || echo '127.0.0.1 dc1.adc.test dc1 adc.test' >>/etc/hosts
 for i in $(seq 120); do
@@ -114,7 +116,7 @@ modify() { # DN attr=value ... ; attr= alone clears the attribute
 
 while IFS='|' read -r sam given sn kind ou; do
   cn="$given $sn"
-  place "$sam" "$cn" "$ou" objectClass:\ user "sAMAccountName: $sam" "userPrincipalName: $sam@adc.test" \
+  place "$sam" "$cn" "$ou" 'objectClass: user' "sAMAccountName: $sam" "userPrincipalName: $sam@adc.test" \
     "givenName: $given" "sn: $sn" "displayName: $cn" "unicodePwd:: $PWD64" 'userAccountControl: 512'
   p=$FOLDERS/profiles/$sam h=$FOLDERS/home/$sam tp=$FOLDERS/tsprofiles/$sam th=$FOLDERS/tshome/$sam
   dirs=("$p" "$h" "$tp" "$th"); [ "$sam" = dora.disabled ] && dirs+=("$p.v2")
@@ -134,11 +136,9 @@ while IFS='|' read -r name kind os; do
 done <<<"$COMPUTERS"
 
 place StaffGroup StaffGroup OU=Staff 'objectClass: group' 'sAMAccountName: StaffGroup' 'description: seeded demo group'
-members=(); for m in $GROUPMEMBERS; do
-  members+=("member=$(awk -F'|' -v s="$m" '$1==s {print "CN=" $2 " " $3 "," $5}' <<<"$USERS"),$BASE")
-done
 printf 'dn: CN=StaffGroup,OU=Staff,%s\nchangetype: modify\nreplace: member\n' "$BASE" >>"$LDIF"
-for m in "${members[@]}"; do echo "member: ${m#member=}"; done >>"$LDIF"; echo - >>"$LDIF"
+for m in $GROUPMEMBERS; do awk -F'|' -v s="$m" -v b="$BASE" '$1==s {print "member: CN=" $2 " " $3 "," $5 "," b}' <<<"$USERS"; done >>"$LDIF"
+echo - >>"$LDIF"
 
 ldapmodify "${LDAPS[@]}" -f "$LDIF" >"$STATE/seed.log" 2>&1 || { tail -20 "$STATE/seed.log"; exit 1; }
 echo "start-dc.sh: ADC.TEST is up on 127.0.0.1 and seeded"
