@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using ADCleaner.DeletePolicyFiles;
 using ADCleanerLibrary;
 using Xunit;
@@ -128,7 +127,7 @@ namespace ADCleaner.Tests
                 }
             }
             Assert.Contains("Subject: " + subject, mails);
-            Assert.Matches(new Regex("X-RcptTo: .*admin@adc.test"), mails);
+            Assert.Contains("To: admin@adc.test", mails);
             Directory.Delete(folders, true);
         }
     }
