@@ -20,14 +20,14 @@ namespace ElreVan.Security
         /// <summary>Caption of the filter dialog for computers.</summary>
         public const string FilterInactiveComputers = "Filter Inactive Computers";
 
-        /// <summary>Label before the day box for computers; the "days" label follows the box.</summary>
-        public const string ComputersNotLoggedOnMoreThanDays = "Computers not logged on for last ";
+        /// <summary>Label before the day box for computers, which sits only a little further right than for users; the "days" label follows the box.</summary>
+        public const string ComputersNotLoggedOnMoreThanDays = "Computers not logged on for ";
 
         /// <summary>Explains the quick mode for computers.</summary>
         public const string QuikMode2 = "Lookup each computer on this DC to determine last logon time.";
 
-        /// <summary>Explains the accuracy mode for computers.</summary>
-        public const string AccuracyMode2 = "Lookup each computer on all domain controllers to determine the true last logon time.";
+        /// <summary>Explains the accuracy mode for computers, short enough for the option panel.</summary>
+        public const string AccuracyMode2 = "Lookup each computer on all DCs to determine the true last logon time.";
 
         /// <summary>Names the number of days in the log.</summary>
         public const string NoOfDays = "NoOfDays";
