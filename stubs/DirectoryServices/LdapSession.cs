@@ -207,6 +207,10 @@ namespace System.DirectoryServices
             if (attrs != null)
                 attrs = Array.ConvertAll(attrs, a => System.Text.RegularExpressions.Regex.Replace(a, ";range=", ";range=", System.Text.RegularExpressions.RegexOptions.IgnoreCase));
             if (pageSize <= 0) pageSize = 1000;
+            // Windows' LDAP client takes blanks between the parts of a filter ("(& (a=1) (b=2))"),
+            // Novell's parser does not: drop those after "(", ")" and an operator (values keep theirs).
+            if (filter != null)
+                filter = System.Text.RegularExpressions.Regex.Replace(filter, @"(?<=[()]|\(\s*[&|!])\s+", "");
             do
             {
                 var controls = new List<LdapControl>();

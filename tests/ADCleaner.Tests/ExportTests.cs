@@ -29,8 +29,7 @@ namespace ADCleaner.Tests
         /// </summary>
         static string Save(ExportOption option, string dialog, string extension)
         {
-            string path = Path.Combine(Path.GetTempPath(), "ExportTests" + extension);
-            File.Delete(path);
+            string path = Path.Combine(Path.GetTempPath(), "ExportTests-" + System.Guid.NewGuid().ToString("N") + extension);
             DataGridView grid = new DataGridView { AllowUserToAddRows = false };
             grid.Columns.AddRange(ReportDataProcesser.GetDataGridColumns(Header.ToList()));
             grid.Rows.Add(new object[] { false, null }.Concat(Alice).ToArray());
