@@ -99,8 +99,11 @@ namespace ADCleaner
         private void btRemove_Click(object sender, EventArgs e)
         {
             Tracer.LogEntrace(lbxSelected.SelectedItems.Count);
-            while (lbxSelected.SelectedItems.Count > 0)
-                lbxSelected.Items.Remove(lbxSelected.SelectedItems[0]);
+            List<object> removed = new List<object>();
+            foreach (object item in lbxSelected.SelectedItems)
+                removed.Add(item);
+            foreach (object item in removed)
+                lbxSelected.Items.Remove(item);
             FillAvailableColumns();
             Tracer.LogExit();
         }

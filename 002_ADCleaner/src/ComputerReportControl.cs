@@ -26,7 +26,11 @@ namespace ADCleaner
         /// </summary>
         private ReportType reportType = ReportType.None;
         private int inactiveDays;
-        private bool isQuickMode;
+        /// <summary>
+        /// Quick (true) or accuracy (false) mode of the inactive report; null where the domain has
+        /// one domain controller, so the dialog does not ask.
+        /// </summary>
+        private bool? isQuickMode;
         /// <summary>
         /// A selected scan reads the picked computers once and filters them in memory; they are
         /// read again after an action or a change of columns.
@@ -88,7 +92,8 @@ namespace ADCleaner
 
         /// <summary>
         /// Starts the report of reportType on a background worker. Without isGenerateListImm the
-        /// inactive report first asks for its days and mode; with it, the last ones are used.
+        /// inactive report first asks for its days (and its mode where the domain has several domain
+        /// controllers); with it, the last ones are used.
         /// isReadAgain makes a selected scan read the picked computers again. Nothing starts while
         /// a report is being read.
         /// </summary>
@@ -103,14 +108,16 @@ namespace ADCleaner
             }
             if (reportType == ReportType.InactiveComputers && !isGenerateListImm)
             {
-                InactiveFilterDialog dialog = new InactiveFilterDialog(sourceType, true);
+                // The query mode matters only where several domain controllers keep logons.
+                bool isMultiDC = ReportBase.IsMultiDC();
+                InactiveFilterDialog dialog = new InactiveFilterDialog(sourceType, isMultiDC);
                 if (dialog.ShowDialog(this) != DialogResult.OK)
                 {
                     Tracer.LogExit(false);
                     return;
                 }
                 inactiveDays = dialog.NoOfDays;
-                isQuickMode = dialog.isSearchOnlyInCurrentDomain;
+                isQuickMode = isMultiDC ? dialog.isSearchOnlyInCurrentDomain : (bool?)null;
             }
             this.reportType = reportType;
             SetBusy(true);
@@ -148,8 +155,12 @@ namespace ADCleaner
                 {
                     case ReportType.DisabledComputers: computers = generator.GetDisabledComputers(attributesToLoad); break;
                     case ReportType.InactiveComputers:
-                        computers = isQuickMode ? generator.GetInactiveComsByQuickMode(attributesToLoad, inactiveDays)
-                            : generator.GetInactiveComsByQueringAllDC(attributesToLoad, inactiveDays);
+                        if (!isQuickMode.HasValue)
+                            computers = generator.GetInactiveComputers(attributesToLoad, inactiveDays);
+                        else if (isQuickMode.Value)
+                            computers = generator.GetInactiveComsByQuickMode(attributesToLoad, inactiveDays);
+                        else
+                            computers = generator.GetInactiveComsByQueringAllDC(attributesToLoad, inactiveDays);
                         break;
                     case ReportType.Workstations: computers = generator.GetWorkStations(attributesToLoad); break;
                     default: computers = generator.GetAllComputers(attributesToLoad); break;
@@ -270,15 +281,11 @@ namespace ADCleaner
             Tracer.LogExit();
         }
 
-        /// <summary>
-        /// Deletes the checked computers once the user confirms.
-        /// </summary>
         private void tsbDelete_Click(object sender, EventArgs e)
         {
             Tracer.LogEntrace();
             List<object> rows = GetCheckedComputers();
-            if (rows != null && MessageBox.Show("Delete the " + rows.Count + " checked computer(s)?", "Delete Computers",
-                MessageBoxButtons.YesNo, MessageBoxIcon.Warning) == DialogResult.Yes)
+            if (rows != null)
                 new DeleteComputers(rows, this, new GenerateReport(GenerateReport), reportType).ShowDialog(this);
             Tracer.LogExit();
         }

@@ -25,7 +25,11 @@ namespace ADCleaner
         /// </summary>
         private ReportType reportType = ReportType.None;
         private int inactiveDays;
-        private bool isQuickMode;
+        /// <summary>
+        /// Quick (true) or accuracy (false) mode of the inactive report; null where the domain has
+        /// one domain controller, so the dialog does not ask.
+        /// </summary>
+        private bool? isQuickMode;
         /// <summary>
         /// A selected scan reads the picked users once and filters them in memory; they are read
         /// again after an action or a change of columns.
@@ -87,7 +91,8 @@ namespace ADCleaner
 
         /// <summary>
         /// Starts the report of reportType on a background worker. Without isGenerateListImm the
-        /// inactive report first asks for its days and mode; with it, the last ones are used.
+        /// inactive report first asks for its days (and its mode where the domain has several domain
+        /// controllers); with it, the last ones are used.
         /// isReadAgain makes a selected scan read the picked users again. Nothing starts while a
         /// report is being read.
         /// </summary>
@@ -102,14 +107,16 @@ namespace ADCleaner
             }
             if (reportType == ReportType.InactiveUsers && !isGenerateListImm)
             {
-                InactiveFilterDialog dialog = new InactiveFilterDialog(sourceType, true);
+                // The query mode matters only where several domain controllers keep logons.
+                bool isMultiDC = ReportBase.IsMultiDC();
+                InactiveFilterDialog dialog = new InactiveFilterDialog(sourceType, isMultiDC);
                 if (dialog.ShowDialog(this) != DialogResult.OK)
                 {
                     Tracer.LogExit(false);
                     return;
                 }
                 inactiveDays = dialog.NoOfDays;
-                isQuickMode = dialog.isSearchOnlyInCurrentDomain;
+                isQuickMode = isMultiDC ? dialog.isSearchOnlyInCurrentDomain : (bool?)null;
             }
             if (reportType == ReportType.ClearFilter)
                 reportType = ReportType.SelectedUsers;
@@ -151,8 +158,12 @@ namespace ADCleaner
                     case ReportType.DisabledUsers: users = generator.GetDisabledUsers(attributesToLoad); break;
                     case ReportType.AccountExpiredUsers: users = generator.GetAccountExpiredUsers(attributesToLoad); break;
                     case ReportType.InactiveUsers:
-                        users = isQuickMode ? generator.GetInactiveUsersByQuickMode(attributesToLoad, inactiveDays)
-                            : generator.GetInactiveUsersByQueringAllDC(attributesToLoad, inactiveDays);
+                        if (!isQuickMode.HasValue)
+                            users = generator.GetInactiveUsers(attributesToLoad, inactiveDays);
+                        else if (isQuickMode.Value)
+                            users = generator.GetInactiveUsersByQuickMode(attributesToLoad, inactiveDays);
+                        else
+                            users = generator.GetInactiveUsersByQueringAllDC(attributesToLoad, inactiveDays);
                         break;
                     case ReportType.UsersNeverLoggedOn:
                         // GetNeverLoggedUsers looks each user up in the cache that GetAllUsers fills.
