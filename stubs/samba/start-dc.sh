@@ -132,7 +132,7 @@ while IFS='|' read -r name kind os; do
     "dNSHostName: ${name,,}.adc.test" 'userAccountControl: 4096'
   uac=4096; [ "$kind" = disabled ] && uac=4098
   modify "CN=$name,OU=Workstations,$BASE" "userAccountControl=$uac" "operatingSystem=$os" \
-    "lastLogonTimestamp=$(logon "$kind")"
+    "lastLogonTimestamp=$(logon "$kind")" "lastLogon=$(logon "$kind")"
 done <<<"$COMPUTERS"
 
 place StaffGroup StaffGroup OU=Staff 'objectClass: group' 'sAMAccountName: StaffGroup' 'description: seeded demo group'
