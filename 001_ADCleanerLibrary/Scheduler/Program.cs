@@ -12,13 +12,14 @@ namespace ADCleanerLibrary.Scheduler
     static class Program
     {
         /// <summary>
-        /// args[0] is the delete policy file (AllDeletePolicy.DeletePolicyXMLPath).
+        /// The task's parameter string is the delete policy file (AllDeletePolicy.DeletePolicyXMLPath),
+        /// unquoted: a path with blanks arrives split into several args, which are joined again.
         /// </summary>
         static void Main(string[] args)
         {
             Tracer.InitializeTracing(Constants.ScheduleLogFileLocation);
             Tracer.LogEntrace(args);
-            List<DeletePolicyDetails> policies = AllDeletePolicy.GetNotificationList(args[0]);
+            List<DeletePolicyDetails> policies = AllDeletePolicy.GetNotificationList(string.Join(" ", args));
             foreach (DeletePolicyDetails policy in policies)
             {
                 if (!policy.Enabled)

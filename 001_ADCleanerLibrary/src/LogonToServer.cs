@@ -14,8 +14,8 @@ namespace ADCleanerLibrary
     private static extern int GetLastError();
 
     /// <summary>
-    /// Returns false only when the last error is 1385, logon type not granted. A wrong password or
-    /// any other failure still returns true.
+    /// Returns false when the logon fails: a wrong user name or password, or the last error 1385,
+    /// logon type not granted.
     /// </summary>
     public static bool IsInteractiveLogonUser(string sDomain, string sUser, string sPassword)
     {
@@ -24,8 +24,8 @@ namespace ADCleanerLibrary
       int iHandle;
       bool randomUser = true;
       // GetHashCode on this int-based enum yields its value, 2 for Interactive.
-      LogonToServer.LogonUser(sUser, sDomain, sPassword, LogonType.Interactive.GetHashCode(), 0, out iHandle);
-      if (LogonToServer.GetLastError().Equals(errorcode_logontypedenied))
+      if (!LogonToServer.LogonUser(sUser, sDomain, sPassword, LogonType.Interactive.GetHashCode(), 0, out iHandle)
+          || LogonToServer.GetLastError().Equals(errorcode_logontypedenied))
         randomUser = false;
 
       ElreVan.Utilities.Tracer.LogExit(randomUser);

@@ -43,8 +43,8 @@ namespace ADCleaner
             Tracer.LogEntrace();
             try
             {
-                // Any failure here, or while filling the lists, goes to the catch below. The lists
-                // then keep whatever was added before the failure.
+                // Any failure here, or while filling the lists, goes to the catch below, which
+                // shows it. The lists then keep whatever was added before the failure.
                 this.domainName = System.DirectoryServices.ActiveDirectory.Domain.GetCurrentDomain().ToString();
                 this.InitializeAvailableDomainControllers();
                 this.InitializeNotToUseDomainControllers();
@@ -53,7 +53,8 @@ namespace ADCleaner
             {
                 ElreVan.CustomDialog.ExceptionDialog ex = new ExceptionDialog();
                 ex.SetExceptionMessage(exp.Message);
-                ex.SetExceptionTraceStack(exp.Message);
+                ex.SetExceptionTraceStack(exp.StackTrace);
+                ex.ShowDialog();
             }
             Tracer.LogExit();
         }
@@ -243,7 +244,7 @@ namespace ADCleaner
                 // default back from Settings.
                 ADCleaner.Settings.SetDefaultDomainController(this.GetDefaultDomainController(), this.domainName);
                 ADCleaner.Settings.SetNotToUseDomainControllers(this.GetNotToUseDomainControllers(), this.domainName);
-                System.DirectoryServices.DirectoryEntry rootDSE = System.DirectoryServices.ActiveDirectory.Domain.GetCurrentDomain().GetDirectoryEntry();
+                System.DirectoryServices.DirectoryEntry rootDSE = new System.DirectoryServices.DirectoryEntry("LDAP://RootDSE");
                 if (rootDSE != null)
                 {
                     String choosenDomainControllerDN = rootDSE.Properties["DefaultNamingContext"][0].ToString();

@@ -271,13 +271,17 @@ namespace ADCleaner
                 }
             }
 
-            // Needs a loaded tree with a NotToUseDomainControllers element. Only Domain entries
-            // that already exist are updated; no entry is created for a new domain.
+            // Needs a loaded tree. The NotToUseDomainControllers element and the domain's entry
+            // are created when missing, as SetDefaultDomainController adds a new domain.
+            if (settingsXElement.Element(Strings.NotToUseDomainControllers) == null)
+                settingsXElement.Add(new XElement(Strings.NotToUseDomainControllers));
+            bool bTag = false;
             foreach (var ele in settingsXElement.Element(Strings.NotToUseDomainControllers).Elements(Strings.Domain))
             {
                 // This match is exact, including case.
                 if (ele.Attribute(Strings.DomainName).Value == domainName)
                 {
+                    bTag = true;
                     // Removing the first child drops the whole old chain, because the rest is
                     // nested inside it.
                     if (ele.Element(Strings.DomainController) != null)
@@ -286,6 +290,10 @@ namespace ADCleaner
                     ele.Add(excludeDomainControllers);
                 }
             }
+            if (!bTag)
+                settingsXElement.Element(Strings.NotToUseDomainControllers).Add(new XElement(Strings.Domain,
+                                                                    new XAttribute(Strings.DomainName, domainName),
+                                                                    excludeDomainControllers));
 
             settingsXElement.Save(SettingsXMLPath);
 

@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.DirectoryServices;
+using System.DirectoryServices.ActiveDirectory;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -9,8 +11,9 @@ using Xunit;
 namespace ADCleaner.Tests
 {
     /// <summary>
-    /// The main window's scope: the domain name of a DN, the default domain controller kept in
-    /// the settings file, and the scope found for the logged-on user's domain.
+    /// The main window's scope: the domain name of a DN, the domain controller settings (the
+    /// controllers listed, the default and the not-to-use list kept in the settings file), and the
+    /// scope found for the logged-on user's domain.
     /// </summary>
     public class MainWindowTests
     {
@@ -22,15 +25,41 @@ namespace ADCleaner.Tests
         }
 
         [Fact]
-        public void DefaultDomainControllerIsKeptAcrossAReload()
+        public void DomainControllerSettingsListTheControllerAndKeepTheDefaultAndTheNotToUseListAcrossARestart()
         {
+            // As the panel lists the current domain's controllers and tests the chosen one with a bind.
+            Assert.Equal(new[] { TestDomain.Server }, ActiveDirectoryUtility.GetDomainControllerNames(Domain.GetCurrentDomain().ToString(), null, null));
+            Assert.Equal("5", ActiveDirectoryUtility.GetDomainDirectoryEntry(TestDomain.Server, null, null).Properties["instanceType"][0].ToString());
+            Assert.Throws<ActiveDirectoryObjectNotFoundException>(() => ActiveDirectoryUtility.GetDomainDirectoryEntry("ws01.adc.test", null, null));
+
             File.Delete(Settings.SettingsXMLPath);
-            // Each start is a new application domain that loads the settings file afresh.
-            RunInNewStart(() => Settings.SetDefaultDomainController("dc9.adc.test", "adc.test"));
-            string readBack = (string)RunInNewStart(() => AppDomain.CurrentDomain.SetData("result", Settings.GetDefaultDomainController("ADC.TEST")));
+            // Each start is a new application domain that loads the settings file afresh; Save writes the default, then the list.
+            RunInNewStart(() =>
+            {
+                Settings.SetDefaultDomainController("dc1.adc.test", "adc.test");
+                Settings.SetNotToUseDomainControllers(new List<string> { "dc2.adc.test" }, "adc.test");
+            });
+            string readBack = (string)RunInNewStart(() => AppDomain.CurrentDomain.SetData("result",
+                Settings.GetDefaultDomainController("ADC.TEST") + "|" + string.Join(",", Settings.GetNotToUseDomainController("adc.test"))));
             File.Delete(Settings.SettingsXMLPath);
 
-            Assert.Equal("dc9.adc.test", readBack);
+            Assert.Equal("dc1.adc.test|dc2.adc.test", readBack);
+        }
+
+        [Fact]
+        public void NotToUseListGoesIntoASettingsFileThatHasNoneAndReplacesItsOwnList()
+        {
+            File.Delete(Settings.SettingsXMLPath);
+            RunInNewStart(() => Settings.SaveSelectedColumns(ReportType.AllUsers, new List<string> { "name" }));
+            RunInNewStart(() => Settings.SetNotToUseDomainControllers(new List<string> { "dc2.adc.test", "dc3.adc.test" }, "adc.test"));
+            string first = (string)RunInNewStart(() => AppDomain.CurrentDomain.SetData("result", string.Join(",", Settings.GetNotToUseDomainController("adc.test"))));
+            RunInNewStart(() => Settings.SetNotToUseDomainControllers(new List<string> { "dc4.adc.test" }, "adc.test"));
+            string second = (string)RunInNewStart(() => AppDomain.CurrentDomain.SetData("result",
+                string.Join(",", Settings.GetNotToUseDomainController("adc.test")) + "|" + string.Join(",", Settings.GetSelectedColumns(ReportType.AllUsers))));
+            File.Delete(Settings.SettingsXMLPath);
+
+            Assert.Equal("dc2.adc.test,dc3.adc.test", first);
+            Assert.Equal("dc4.adc.test|name", second);
         }
 
         static object RunInNewStart(CrossAppDomainDelegate action)

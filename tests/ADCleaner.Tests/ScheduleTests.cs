@@ -63,8 +63,17 @@ namespace ADCleaner.Tests
             Assert.Equal(new object[] { account, hours, minutes }, new object[] { info.accountName, (int)info.hours, (int)info.minutes });
         }
 
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void RunAsAccountIsCheckedAgainstTheDomain(bool rightPassword)
+        {
+            string password = rightPassword ? Environment.GetEnvironmentVariable("DIRECTORY_STUB_PASSWORD") : "Wrong-Pass1";
+            Assert.Equal(rightPassword, LogonToServer.IsInteractiveLogonUser("ADC", "Administrator", password));
+        }
+
         [Fact]
-        public void ScheduledRunMailsDeletesTheDisabledUserAndRecordsTheRun()
+        public void ScheduledRunFromAFolderWithABlankMailsDeletesTheDisabledUserAndRecordsTheRun()
         {
             string ou = TestDomain.NewOU("ScheduleRun");
             string guidLine = TestDomain.Search(ou, "(objectClass=organizationalUnit)", "objectGUID").Split('\n').First(l => l.StartsWith("objectGUID:: "));
@@ -95,8 +104,14 @@ namespace ADCleaner.Tests
             string sinkLog = Environment.GetEnvironmentVariable("SMTP_SINK_LOG") ?? "/tmp/smtp-sink.log";
             long sinkStart = File.Exists(sinkLog) ? new FileInfo(sinkLog).Length : 0;
 
-            // As the task starts it: its ApplicationName with the policy file as parameter.
-            var start = new ProcessStartInfo("mono", "\"" + Constants.ScheduleApplicationName + "\" \"" + AllDeletePolicy.DeletePolicyXMLPath + "\"")
+            // The program in a folder whose name has a blank, started as the task starts it: its
+            // ApplicationName with the policy file as one unquoted parameter string.
+            string program = Path.Combine(folders, "adc space");
+            Directory.CreateDirectory(program);
+            foreach (string file in Directory.GetFiles(Path.GetDirectoryName(Constants.ScheduleApplicationName)))
+                File.Copy(file, Path.Combine(program, Path.GetFileName(file)));
+            string policyFile = Path.Combine(program, Path.GetFileName(AllDeletePolicy.DeletePolicyXMLPath));
+            var start = new ProcessStartInfo("mono", "\"" + Path.Combine(program, Path.GetFileName(Constants.ScheduleApplicationName)) + "\" " + policyFile)
             {
                 UseShellExecute = false, WorkingDirectory = Path.GetTempPath()
             };
@@ -110,7 +125,7 @@ namespace ADCleaner.Tests
             Assert.DoesNotContain("sched.off", TestDomain.Search(ou, "(sAMAccountName=sched.off)", "sAMAccountName"));
             Assert.False(Directory.Exists(profile) || Directory.Exists(home), "profile or home folder left");
 
-            DeletePolicyDetails ran = AllDeletePolicy.GetNotificationList(AllDeletePolicy.DeletePolicyXMLPath).Single();
+            DeletePolicyDetails ran = AllDeletePolicy.GetNotificationList(policyFile).Single();
             Assert.Equal("mail was sent successfully", ran.Status);
             Assert.True((DateTime.Now - DateTime.Parse(ran.LastRunTime)).Duration() < TimeSpan.FromMinutes(5), ran.LastRunTime);
             Assert.Contains("CN=sched.off," + ou, ran.SummaryData);

@@ -240,13 +240,13 @@ namespace ElreVan.Utilities
                 domain = Domain.GetDomain(ctx);
             }
 
-            // Every computer object matches this filter, not only domain controllers, and the
-            // names returned are DNs.
-            DirectorySearcher ds = new DirectorySearcher(domain.GetDirectoryEntry(), "(objectClass=computer)");
+            // Only the domain's controllers (computers flagged SERVER_TRUST_ACCOUNT) match, and
+            // each is named by the DNS host name that binds reach it by.
+            DirectorySearcher ds = new DirectorySearcher(domain.GetDirectoryEntry(), "(&(objectCategory=computer)(userAccountControl:1.2.840.113556.1.4.803:=8192))");
             ds.PageSize = 10000;
             foreach (SearchResult res in ds.FindAll())
             {
-                result.Add(res.Properties["distinguishedName"][0].ToString());
+                result.Add(res.Properties["dNSHostName"][0].ToString());
             }
             return result;
         }
